@@ -1,0 +1,74 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The start: does the engine's part, builds the scene, runs frames and prints what each job shows.
+/// </summary>
+public static class Program
+{
+    enum VehicleParameter { Speed, Armor }
+
+    public static void Main()
+    {
+        var scene = new SceneBuilder();
+        var bar = Widgets.Bar<ProgressBar>(scene);
+        var teamBar = Widgets.Bar<ProgressBarTeam>(scene);
+        var noFillerBar = Widgets.Bar<ProgressBar>(scene, false);
+        var area = Widgets.BankArea(scene, "bank", null, 100, 200, 300, 400);
+        var row = Widgets.TextRow(scene, TextAligner.AnchorList.center);
+        scene.Load();
+        Engine.RunFrame();
+
+        bar.Percentage = 0.5f;
+        bar.BarColor = new Color(1, 0, 0);
+        Console.WriteLine("Bar at 0.5: filler {0} in area {1}", Filler(bar).dimensions, bar.AreaToFill);
+        bar.Scale = 2;
+        Console.WriteLine("Bar at scale 2: background {0}, filler {1}", Background(bar).dimensions, Filler(bar).dimensions);
+        bar.Percentage = 0;
+        Console.WriteLine("Bar at 0: filler shown {0}", Filler(bar).gameObject.activeSelf);
+        Console.WriteLine("Bar without filler, in the other game: active {0}", noFillerBar.gameObject.activeSelf);
+
+        teamBar.Percentage = 0.25f;
+        Console.WriteLine("Team bar at 0.25: filler {0}, edge {1}", Filler(teamBar).dimensions, teamBar.FillerEdge);
+
+        GameData.CurrentGame = Game.ToonWars;
+        var cartoonScene = new SceneBuilder();
+        var cartoon = Widgets.CartoonBar(cartoonScene);
+        cartoonScene.Load();
+        cartoon.Percentage = 0.5f;
+        Console.WriteLine("Cartoon bar at 0.5 (ToonWars): active {0}, edge {1}", cartoon.gameObject.activeSelf, cartoon.FillerEdge);
+
+        Console.WriteLine("Bank area: content length {0}", area.scrollArea.ContentLength);
+        area.SetActiveBankLot(1, false);
+        area.gameObject.SetActive(false);
+        area.gameObject.SetActive(true);
+        Engine.RunFrame();
+        Console.WriteLine("Lot 1 hidden: lot 2 at {0}, content length {1}", area.lots[2].transform.localPosition.x, area.scrollArea.ContentLength);
+        area.ShowBankLot(1);
+        Console.WriteLine("Lot 1 shown: lot 2 at {0}", area.lots[2].transform.localPosition.x);
+
+        Console.WriteLine("Text row, centered: row at {0}, items at {1} and {2}", row.transform.localPosition.x,
+            row.items[0].gObject.transform.localPosition.x, row.items[1].gObject.transform.localPosition.x);
+        row.ResizeButton();
+        Console.WriteLine("Button stretched over the row: {0}", row.btnUp.dimensions);
+        row.ResetButtonSize();
+        Console.WriteLine("Button reset: {0}", row.btnUp.dimensions);
+
+        VehicleParametersCounter<float>.Register(VehicleParameter.Speed, 40);
+        VehicleParametersCounter<float>.Register(VehicleParameter.Speed, 55);
+        VehicleParametersCounter<float>.IgnoreRegisration(VehicleParameter.Speed);
+        VehicleParametersCounter<float>.Register(VehicleParameter.Speed, 70);
+        Console.WriteLine("Largest speed registered before the ignore: {0}", VehicleParametersCounter<float>.GetValue(VehicleParameter.Speed));
+        Engine.Unload();
+    }
+
+    static tk2dSlicedSprite Filler(ProgressBar bar)
+    {
+        return bar.transform.Find("filler").GetComponent<tk2dSlicedSprite>();
+    }
+
+    static tk2dSlicedSprite Background(ProgressBar bar)
+    {
+        return bar.transform.Find("bg").GetComponent<tk2dSlicedSprite>();
+    }
+}

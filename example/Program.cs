@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -9,6 +11,12 @@ public static class Program
     enum VehicleParameter { Speed, Armor }
 
     public static void Main()
+    {
+        ShowWidgets();
+        ShowHangar();
+    }
+
+    static void ShowWidgets()
     {
         var scene = new SceneBuilder();
         var bar = Widgets.Bar<ProgressBar>(scene);
@@ -59,6 +67,61 @@ public static class Program
         VehicleParametersCounter<float>.IgnoreRegisration(VehicleParameter.Speed);
         VehicleParametersCounter<float>.Register(VehicleParameter.Speed, 70);
         Console.WriteLine("Largest speed registered before the ignore: {0}", VehicleParametersCounter<float>.GetValue(VehicleParameter.Speed));
+        Engine.Unload();
+    }
+
+    static void ShowHangar()
+    {
+        GameData.CurrentGame = Game.Other;
+        HangarScene.Serve();
+        SpecialOfferParams.EndTime = HangarScene.Now + 2;
+        SpecialOfferParams.TanksOnSale = new List<int> { 2, 3 };
+        SpecialOfferParams.SaleRatio = 30;
+        var scene = new SceneBuilder();
+        var hangar = new HangarScene(scene, 1, 2, 3);
+        scene.Load();
+        Engine.RunFrame();
+        var offer = hangar.offer;
+        Console.WriteLine("Hangar started on {0}: camouflage \"{1}\", bank \"{2}\", sale sign {3} \"{4}\", badge shown {5}", GUIPager.ActivePage,
+            offer.lblFreeCamo.text, offer.lblFreeCamoBankGold.text, offer.sprTankSalePercent.activeSelf, offer.lblTankSalePercent.text.Replace("\n", " "), offer.wrapper.activeSelf);
+        SpecialOffer.OnSpecialOfferClicked("btnSpecialOffer");
+        Console.WriteLine("Offer button, vehicle sale: page {0}, sale badges on vehicles 1, 2, 3: {1}, {2}, {3}", GUIPager.ActivePage,
+            hangar.SaleBadge(1).activeSelf, hangar.SaleBadge(2).activeSelf, hangar.SaleBadge(3).activeSelf);
+        hangar.hangar.TankInView = hangar.hangar.TankSelectors[2].userTank;
+        hangar.hangar.BuyingBox.Price = 700;
+        for (int second = 1; second <= 3; second++)
+        {
+            Engine.RunFrame(1);
+            Console.WriteLine("Tick {0}: remaining {1}, badge shown {2}, buying box price {3}, sale sign {4}", second,
+                offer.lblSpecialOfferRemaining.text, offer.wrapper.activeSelf, hangar.hangar.BuyingBox.Price, offer.sprTankSalePercent.activeSelf);
+        }
+        Engine.Unload();
+
+        HangarScene.Serve();
+        SpecialOfferParams.Amount = 2000;
+        SpecialOfferParams.Currency = "gold";
+        SpecialOfferParams.BankPosition = 2;
+        scene = new SceneBuilder();
+        hangar = new HangarScene(scene);
+        scene.Load();
+        Engine.RunFrame();
+        offer = hangar.offer;
+        var gold = hangar.bank.goldScrollArea;
+        Console.WriteLine("Bank sale: gold lots show {0}", string.Join(", ", gold.lots.Select(lot => lot.lblAmount.text)));
+        SpecialOffer.OnSpecialOfferClicked("btnSpecialOffer");
+        Console.WriteLine("Offer button, gold bank sale: page {0}, gold area shown {1}, scrolled to {2:0.00}, badge shown {3}",
+            GUIPager.ActivePage, gold.gameObject.activeSelf, gold.scrollArea.Value, offer.wrapper.activeSelf);
+        hangar.hangar.OnBackClick("btnBack");
+        Console.WriteLine("Back: page {0}, badge shown {1}", GUIPager.ActivePage, offer.wrapper.activeSelf);
+        SpecialOffer.ShowFreeTankDetails("btnFreeTank");
+        Console.WriteLine("Free vehicle: page {0}, \"{1}\"", GUIPager.ActivePage, offer.lblFreeTankDetails.text);
+        SpecialOffer.OnRecieveFreeTankClick("btnRecieve");
+        Console.WriteLine("Receive: page {0}", GUIPager.ActivePage);
+        offer.OnBackClicked();
+        Console.WriteLine("Back: page {0}", GUIPager.ActivePage);
+        ProfileInfo.tanks[SpecialOffer.freeTankId] = new UserTank { id = SpecialOffer.freeTankId };
+        hangar.hangar.GoToBank(ProfileInfo.PriceCurrency.Silver, false, 0);
+        Console.WriteLine("Free vehicle owned, silver bank: lot 1 shown {0}", hangar.bank.silverScrollArea.lots[1].gameObject.activeSelf);
         Engine.Unload();
     }
 

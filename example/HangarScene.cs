@@ -1,4 +1,10 @@
+using System;
+using System.Buffers.Binary;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
 using UnityEngine;
 
 /// <summary>
@@ -14,9 +20,10 @@ public class HangarScene
     public readonly SpecialOffer offer;
     public readonly Bank bank;
     public readonly TankShopWindow shop;
+    public readonly VkLogoutButton vkButton;
 
     /// <summary>An offer running for an hour from now with nothing on sale yet, a 10% camouflage, the
-    /// store's 250 gold, and a level 12 player who owns vehicle 1.</summary>
+    /// store's 250 gold, and a level 12 player, signed in to VK as 1001, who owns vehicle 1.</summary>
     public static void Serve()
     {
         GameData.CurrentTimeStamp = Now;
@@ -30,6 +37,7 @@ public class HangarScene
         ProfileInfo.tanks.Clear();
         ProfileInfo.tanks[1] = new UserTank { id = 1 };
         ProfileInfo.Level = 12;
+        VKAndroid.Instance.Me = new VKUser { Id = "1001" };
     }
 
     /// <summary>Builds the hangar with a shop selector for each vehicle, listed at 1000 each.</summary>
@@ -64,6 +72,10 @@ public class HangarScene
         var silver = Widgets.BankArea(scene, "silver", pages["Bank"], 10000, 25000, 60000);
         bank = scene.Add<Bank>(scene.Object("BankController"), "goldScrollArea", gold, "silverScrollArea", silver);
 
+        vkButton = scene.Add<VkLogoutButton>(scene.Object("btnVkLogout", pages["MainMenu"]),
+            "unknownAvatarSprite", scene.Add<tk2dSprite>(scene.Object("unknownAvatar", pages["MainMenu"])),
+            "avatarTexture", scene.Add<tk2dSpriteFromTexture>(scene.Object("avatar", pages["MainMenu"], active: false)));
+
         var offerObject = scene.Object("SpecialOffer", gui);
         var sign = scene.Object("sprTankSalePercent", offerObject, active: false);
         offer = scene.Add<SpecialOffer>(offerObject, "wrapper", scene.Object("wrapper", offerObject, active: false),
@@ -75,6 +87,42 @@ public class HangarScene
             "lblFreeCamo", scene.Label(offerObject, "lblFreeCamo"),
             "lblFreeCamoBankGold", scene.Label(pages["Bank"], "lblFreeCamoBankGold"),
             "lblFreeCamoBankSilver", scene.Label(pages["Bank"], "lblFreeCamoBankSilver"));
+    }
+
+    /// <summary>A blank grey PNG of that size, as the sign-in's side caches a user picture.</summary>
+    public static byte[] BlankPng(int width, int height)
+    {
+        var png = new MemoryStream();
+        png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+        var header = new byte[13];
+        BinaryPrimitives.WriteInt32BigEndian(header, width);
+        BinaryPrimitives.WriteInt32BigEndian(header.AsSpan(4), height);
+        header[8] = 8;
+        Chunk(png, "IHDR", header);
+        var pixels = new MemoryStream();
+        using (var zlib = new ZLibStream(pixels, CompressionLevel.Optimal, true))
+            zlib.Write(new byte[(width + 1) * height]);
+        Chunk(png, "IDAT", pixels.ToArray());
+        Chunk(png, "IEND", new byte[0]);
+        return png.ToArray();
+    }
+
+    static void Chunk(Stream png, string type, byte[] data)
+    {
+        var body = Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
+        var number = new byte[4];
+        BinaryPrimitives.WriteInt32BigEndian(number, data.Length);
+        png.Write(number);
+        png.Write(body);
+        uint crc = ~0u;
+        foreach (var b in body)
+        {
+            crc ^= b;
+            for (int bit = 0; bit < 8; bit++)
+                crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+        }
+        BinaryPrimitives.WriteUInt32BigEndian(number, ~crc);
+        png.Write(number);
     }
 
     /// <summary>The sale badge of the vehicle's selector in the shop.</summary>

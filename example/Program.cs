@@ -123,6 +123,19 @@ public static class Program
         hangar.hangar.GoToBank(ProfileInfo.PriceCurrency.Silver, false, 0);
         Console.WriteLine("Free vehicle owned, silver bank: lot 1 shown {0}", hangar.bank.silverScrollArea.lots[1].gameObject.activeSelf);
         Engine.Unload();
+
+        HangarScene.Serve();
+        VKAndroid.Instance.Me = new VKUser { Id = "2002" };
+        PlayerPrefs.SetString("VkontakteUserPicture_2002", Convert.ToBase64String(HangarScene.BlankPng(48, 32)));
+        scene = new SceneBuilder();
+        hangar = new HangarScene(scene);
+        scene.Load();
+        Engine.RunFrame();
+        var avatar = hangar.vkButton.avatarTexture;
+        Console.WriteLine("VK button of user 2002: avatar shown {0}, {1}x{2}", avatar.gameObject.activeSelf, avatar.texture.width, avatar.texture.height);
+        hangar.vkButton.ShowVkLogoutConfirmWindow();
+        Console.WriteLine("VK button clicked: page {0}, main menu still shown {1}", GUIPager.ActivePage, hangar.vkButton.transform.parent.gameObject.activeSelf);
+        Engine.Unload();
     }
 
     static tk2dSlicedSprite Filler(ProgressBar bar)

@@ -253,4 +253,19 @@ public class HangarTests : SceneTest
     {
         Assert.Equal(text, Clock.GetTimerString(seconds, padHours));
     }
+
+    [Theory]
+    [InlineData("1001", 48, 32)]
+    [InlineData("3003", 60, 60)]
+    public void VkButtonShowsTheCachedAvatarAndOpensTheLogoutConfirmOverThePage(string user, int width, int height)
+    {
+        PlayerPrefs.SetString("VkontakteUserPicture_1001", Convert.ToBase64String(HangarScene.BlankPng(48, 32)));
+        VKAndroid.Instance.Me = new VKUser { Id = user };
+        var button = Start().vkButton;
+        Assert.True(button.avatarTexture.gameObject.activeSelf);
+        Assert.Equal(new[] { width, height }, new[] { button.avatarTexture.texture.width, button.avatarTexture.texture.height });
+        button.ShowVkLogoutConfirmWindow();
+        Assert.Equal("VKLogoutConfirm", GUIPager.ActivePage);
+        Assert.True(button.transform.parent.gameObject.activeSelf);
+    }
 }

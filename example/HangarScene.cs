@@ -40,6 +40,16 @@ public class HangarScene
         VKAndroid.Instance.Me = new VKUser { Id = "1001" };
     }
 
+    /// <summary>Builds the hangar, loads it and runs its first frame, as the game starts it.</summary>
+    public static HangarScene Start(params int[] vehicles)
+    {
+        var scene = new SceneBuilder();
+        var hangar = new HangarScene(scene, vehicles);
+        scene.Load();
+        Engine.RunFrame();
+        return hangar;
+    }
+
     /// <summary>Builds the hangar with a shop selector for each vehicle, listed at 1000 each.</summary>
     public HangarScene(SceneBuilder scene, params int[] vehicles)
     {

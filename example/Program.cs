@@ -77,10 +77,7 @@ public static class Program
         SpecialOfferParams.EndTime = HangarScene.Now + 2;
         SpecialOfferParams.TanksOnSale = new List<int> { 2, 3 };
         SpecialOfferParams.SaleRatio = 30;
-        var scene = new SceneBuilder();
-        var hangar = new HangarScene(scene, 1, 2, 3);
-        scene.Load();
-        Engine.RunFrame();
+        var hangar = HangarScene.Start(1, 2, 3);
         var offer = hangar.offer;
         Console.WriteLine("Hangar started on {0}: camouflage \"{1}\", bank \"{2}\", sale sign {3} \"{4}\", badge shown {5}", GUIPager.ActivePage,
             offer.lblFreeCamo.text, offer.lblFreeCamoBankGold.text, offer.sprTankSalePercent.activeSelf, offer.lblTankSalePercent.text.Replace("\n", " "), offer.wrapper.activeSelf);
@@ -101,10 +98,7 @@ public static class Program
         SpecialOfferParams.Amount = 2000;
         SpecialOfferParams.Currency = "gold";
         SpecialOfferParams.BankPosition = 2;
-        scene = new SceneBuilder();
-        hangar = new HangarScene(scene);
-        scene.Load();
-        Engine.RunFrame();
+        hangar = HangarScene.Start();
         offer = hangar.offer;
         var gold = hangar.bank.goldScrollArea;
         Console.WriteLine("Bank sale: gold lots show {0}", string.Join(", ", gold.lots.Select(lot => lot.lblAmount.text)));
@@ -127,10 +121,7 @@ public static class Program
         HangarScene.Serve();
         VKAndroid.Instance.Me = new VKUser { Id = "2002" };
         PlayerPrefs.SetString("VkontakteUserPicture_2002", Convert.ToBase64String(HangarScene.BlankPng(48, 32)));
-        scene = new SceneBuilder();
-        hangar = new HangarScene(scene);
-        scene.Load();
-        Engine.RunFrame();
+        hangar = HangarScene.Start();
         var avatar = hangar.vkButton.avatarTexture;
         Console.WriteLine("VK button of user 2002: avatar shown {0}, {1}x{2}", avatar.gameObject.activeSelf, avatar.texture.width, avatar.texture.height);
         hangar.vkButton.ShowVkLogoutConfirmWindow();

@@ -17,10 +17,7 @@ public class HangarTests : SceneTest
 
     HangarScene Start(params int[] vehicles)
     {
-        hangar = new HangarScene(scene, vehicles);
-        scene.Load();
-        Engine.RunFrame();
-        return hangar;
+        return hangar = HangarScene.Start(vehicles);
     }
 
     static void VehicleSale()

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: only the members that the scripts call, plus the engine's own part
 // (component lifecycle, the frame step, end-of-frame coroutines and setting serialized fields).
 using System;
+using System.Buffers.Binary;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -258,14 +259,9 @@ namespace UnityEngine
             byte[] signature = { 137, 80, 78, 71, 13, 10, 26, 10 };
             if (data.Length < 24 || !data.Take(8).SequenceEqual(signature))
                 return false;
-            width = ReadInt(data, 16);
-            height = ReadInt(data, 20);
+            width = BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(16));
+            height = BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(20));
             return true;
-        }
-
-        static int ReadInt(byte[] data, int at)
-        {
-            return data[at] << 24 | data[at + 1] << 16 | data[at + 2] << 8 | data[at + 3];
         }
     }
 

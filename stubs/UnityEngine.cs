@@ -189,29 +189,31 @@ namespace UnityEngine
         /// <summary>Sets a serialized field by name, private ones of base classes too.</summary>
         public static void SetField(object target, string field, object value)
         {
-            for (var type = target.GetType(); type != null; type = type.BaseType)
-            {
-                var info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (info != null)
-                {
-                    info.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new MissingFieldException(target.GetType().Name, field);
+            var info = Declared(target.GetType(), null, type => type.GetField(field, Own));
+            if (info == null)
+                throw new MissingFieldException(target.GetType().Name, field);
+            info.SetValue(target, value);
         }
 
         static void Call(MonoBehaviour behaviour, string method)
         {
-            for (var type = behaviour.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
+            var info = Declared(behaviour.GetType(), typeof(MonoBehaviour), type => type.GetMethod(method, Own, null, Type.EmptyTypes, null));
+            if (info != null)
+                info.Invoke(behaviour, null);
+        }
+
+        const BindingFlags Own = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+        /// <summary>The member that the most derived type up to stop declares, private ones too.</summary>
+        static T Declared<T>(Type type, Type stop, Func<Type, T> find) where T : MemberInfo
+        {
+            for (; type != stop; type = type.BaseType)
             {
-                var info = type.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-                if (info != null)
-                {
-                    info.Invoke(behaviour, null);
-                    return;
-                }
+                var member = find(type);
+                if (member != null)
+                    return member;
             }
+            return null;
         }
     }
 

@@ -83,7 +83,7 @@ public class HangarScene
         bank = scene.Add<Bank>(scene.Object("BankController"), "goldScrollArea", gold, "silverScrollArea", silver);
 
         vkButton = scene.Add<VkLogoutButton>(scene.Object("btnVkLogout", pages["MainMenu"]),
-            "unknownAvatarSprite", scene.Add<tk2dSprite>(scene.Object("unknownAvatar", pages["MainMenu"])),
+            "unknownAvatarSprite", scene.Add<tk2dSprite>(scene.Object("unknownAvatar", pages["MainMenu"], active: false)),
             "avatarTexture", scene.Add<tk2dSpriteFromTexture>(scene.Object("avatar", pages["MainMenu"], active: false)));
 
         var offerObject = scene.Object("SpecialOffer", gui);

@@ -89,8 +89,9 @@ public static class Program
         for (int second = 1; second <= 3; second++)
         {
             Engine.RunFrame(1);
-            Console.WriteLine("Tick {0}: remaining {1}, badge shown {2}, buying box price {3}, sale sign {4}", second,
-                offer.lblSpecialOfferRemaining.text, offer.wrapper.activeSelf, hangar.hangar.BuyingBox.Price, offer.sprTankSalePercent.activeSelf);
+            Console.WriteLine("Tick {0}: remaining {1}, badge shown {2}, buying box price {3}, sale sign {4}, sale badges on vehicles 2, 3: {5}, {6}", second,
+                offer.lblSpecialOfferRemaining.text, offer.wrapper.activeSelf, hangar.hangar.BuyingBox.Price, offer.sprTankSalePercent.activeSelf,
+                hangar.SaleBadge(2).activeSelf, hangar.SaleBadge(3).activeSelf);
         }
         Engine.Unload();
 

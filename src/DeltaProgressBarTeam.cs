@@ -56,8 +56,8 @@ public class DeltaProgressBarTeam : DeltaProgressBar
         deltaSprite.dimensions = new Vector2(newWidth, mainBar.GetBgAreaWithoutBorders().y);
         if (val > 0)
         {
-            deltaSprite.transform.position = new Vector2(mainBar.FillerEdge.x - addToPosition,
-                deltaSprite.transform.position.y);
+            deltaSprite.transform.position = new Vector3(mainBar.FillerEdge.x - addToPosition,
+                deltaSprite.transform.position.y, deltaSprite.transform.position.z);
         }
 
 

@@ -74,6 +74,7 @@ public class SpecialOffer : MonoBehaviour
     void OnDestroy()
     {
         Dispatcher.Unsubscribe(EventId.AfterHangarInit, SetSpecialOffer);
+        HangarController.OnTimerTick -= OnTickSpecialOffer;
         Instance = null;
     }
 
@@ -99,8 +100,7 @@ public class SpecialOffer : MonoBehaviour
                 HangarController.Instance.CurrentBuyingBox.Price = HangarController.Instance.TankInView.info.price;
             }
             sprTankSalePercent.SetActive(false);
-            // Runs while TankSale is already false, so the guard inside makes this call return at
-            // once.
+            // TankSale is already false here; hiding the badges needs only the listed vehicles.
             SetActiveTankSaleSign(false);
             Bank.Instance.SetEachBankLot();  //обновляем банки на случай, если не хватает денег
         }
@@ -226,9 +226,9 @@ public class SpecialOffer : MonoBehaviour
 
     public static void SetActiveTankSaleSign(bool activate)
     {
-        // Runs only during a vehicle sale; each listed id must have a selector holding a
-        // "sprTankSaleSign" child, or the lookups throw.
-        if (!TankSale) return;
+        // Shows badges only during a vehicle sale and hides them for any listed vehicles; each listed
+        // id must have a selector holding a "sprTankSaleSign" child, or the lookups throw.
+        if (activate ? !TankSale : SpecialOfferParams.TanksOnSale == null) return;
         foreach (int tankId in SpecialOfferParams.TanksOnSale)
         {
             var shopTabelem = HangarController.Instance.TankSelectors[tankId].toggle.transform;

@@ -23,10 +23,13 @@ public class VkLogoutButton : MonoBehaviour {
 		Texture2D pic = new Texture2D(60, 60);
 		// Saved value must be Base64 PNG or JPG bytes; LoadImage resizes the texture to the image,
 		// so 60x60 is only a starting size.
-		pic.LoadImage(Convert.FromBase64String((PlayerPrefs.GetString(this.UserpicPrefsKey))));
-
-		this.avatarTexture.gameObject.SetActive(true);
-		this.avatarTexture.texture = pic;
+		// With nothing saved, or bytes that are no image, the unknown-avatar sprite is shown instead.
+		if (pic.LoadImage(Convert.FromBase64String((PlayerPrefs.GetString(this.UserpicPrefsKey))))) {
+			this.avatarTexture.gameObject.SetActive(true);
+			this.avatarTexture.texture = pic;
+		} else {
+			this.unknownAvatarSprite.gameObject.SetActive(true);
+		}
 	}
 
 	public void ShowVkLogoutConfirmWindow() {

@@ -71,7 +71,7 @@ public class HangarTests : SceneTest
         VehicleSale();
         BankSale("gold");
         GameData.CurrentTimeStamp = 0;
-        var offer = Start().offer;
+        var offer = Start(2, 3).offer;
         Assert.Equal(-1, SpecialOffer.Remain);
         Assert.False(SpecialOffer.TankSale);
         Assert.False(SpecialOffer.BankSale);
@@ -101,6 +101,7 @@ public class HangarTests : SceneTest
         Engine.RunFrame(1);
         Assert.False(offer.wrapper.activeSelf);
         Assert.False(offer.sprTankSalePercent.activeSelf);
+        Assert.False(hangar.SaleBadge(2).activeSelf || hangar.SaleBadge(3).activeSelf);
         Assert.Same(hangar.hangar.BuyingBox, hangar.hangar.CurrentBuyingBox);
         Assert.True(hangar.hangar.BuyingBox.gameObject.activeSelf);
         Assert.Equal(1000, hangar.hangar.BuyingBox.Price);
@@ -252,15 +253,17 @@ public class HangarTests : SceneTest
     }
 
     [Theory]
-    [InlineData("1001", 48, 32)]
-    [InlineData("3003", 60, 60)]
-    public void VkButtonShowsTheCachedAvatarAndOpensTheLogoutConfirmOverThePage(string user, int width, int height)
+    [InlineData("1001", true)]
+    [InlineData("3003", false)]
+    public void VkButtonShowsTheCachedAvatarOrTheUnknownOneAndOpensTheLogoutConfirmOverThePage(string user, bool cached)
     {
         PlayerPrefs.SetString("VkontakteUserPicture_1001", Convert.ToBase64String(HangarScene.BlankPng(48, 32)));
         VKAndroid.Instance.Me = new VKUser { Id = user };
         var button = Start().vkButton;
-        Assert.True(button.avatarTexture.gameObject.activeSelf);
-        Assert.Equal(new[] { width, height }, new[] { button.avatarTexture.texture.width, button.avatarTexture.texture.height });
+        Assert.Equal(cached, button.avatarTexture.gameObject.activeSelf);
+        Assert.Equal(!cached, button.unknownAvatarSprite.gameObject.activeSelf);
+        if (cached)
+            Assert.Equal(new[] { 48, 32 }, new[] { button.avatarTexture.texture.width, button.avatarTexture.texture.height });
         button.ShowVkLogoutConfirmWindow();
         Assert.Equal("VKLogoutConfirm", GUIPager.ActivePage);
         Assert.True(button.transform.parent.gameObject.activeSelf);

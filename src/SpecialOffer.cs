@@ -83,7 +83,7 @@ public class SpecialOffer : MonoBehaviour
     /// Runs each hangar timer tick; once the countdown goes negative it unsubscribes itself, so the
     /// teardown below runs once.
     /// </summary>
-    public void OnTickSpecialOffer(double temp)
+    public void OnTickSpecialOffer(double timeStamp)
     {
         TimeRemainingString = Clock.GetTimerString(Remain, false);
         lblSpecialOfferRemaining.text = TimeRemainingString;
@@ -232,12 +232,12 @@ public class SpecialOffer : MonoBehaviour
         foreach (int tankId in SpecialOfferParams.TanksOnSale)
         {
             var shopTabelem = HangarController.Instance.TankSelectors[tankId].toggle.transform;
-            GameObject sprTankSalePercent = shopTabelem.Find("sprTankSaleSign").gameObject;
-            GameObject lbltxtTankSalePercent = sprTankSalePercent.transform.Find("lblTankSalePercent").gameObject;
+            GameObject sprTankSaleSign = shopTabelem.Find("sprTankSaleSign").gameObject;
+            GameObject lbltxtTankSalePercent = sprTankSaleSign.transform.Find("lblTankSalePercent").gameObject;
             // Owned vehicles never carry the badge, even when activating.
             if (!ProfileInfo.tanks.ContainsKey(tankId))
             {
-                sprTankSalePercent.SetActive(activate);
+                sprTankSaleSign.SetActive(activate);
                 if (activate && lbltxtTankSalePercent)
                 {
                     lbltxtTankSalePercent.GetComponent<tk2dTextMesh>().text = "SALE\n" + SpecialOfferParams.SaleRatio + "%";
@@ -245,7 +245,7 @@ public class SpecialOffer : MonoBehaviour
             }
             else
             {
-                sprTankSalePercent.SetActive(false);
+                sprTankSaleSign.SetActive(false);
             }
         }
     }

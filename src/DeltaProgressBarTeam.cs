@@ -44,15 +44,14 @@ public class DeltaProgressBarTeam : DeltaProgressBar
         deltaSprite.transform.position = new Vector3(mainBar.FillerEdge.x + 1, deltaSprite.transform.position.y,
             deltaSprite.transform.position.z);
 
-        // Example: val 20, max 100, fill area 200 gives ww 40; a delta of 1 would give 2, then be
-        // widened to at least the sprite width or 10.
-        var k = val / max;
-        var ww = k * mainBar.AreaToFill.x;
+        // Example: val 20, max 100, fill area 200 gives deltaWidth 40; a delta of 1 would give 2,
+        // then be widened to at least the sprite width or 10.
+        var deltaWidth = val / max * mainBar.AreaToFill.x;
         var deltaSpriteMinLength = Mathf.Max(deltaSprite.CurrentSprite.GetBounds().size.x, MIN_DELTA_SPRITE_LENGTH);
-        var newWidth = Mathf.Clamp(Mathf.Abs(ww), deltaSpriteMinLength, mainBar.AreaToFill.x);
+        var newWidth = Mathf.Clamp(Mathf.Abs(deltaWidth), deltaSpriteMinLength, mainBar.AreaToFill.x);
         // For a rise, shifting left by the widening keeps the sprite's right end at the rise's
         // true end; a fall keeps its start at the filler edge.
-        var addToPosition = newWidth - ww;
+        var addToPosition = newWidth - deltaWidth;
         deltaSprite.dimensions = new Vector2(newWidth, mainBar.GetBgAreaWithoutBorders().y);
         if (val > 0)
         {

@@ -35,8 +35,7 @@ public class ProgressBarCartoon : ProgressBar
 		get {
 			// Edge is position plus dimensions, so it is only the right end when the anchor is the
 			// upper left corner.
-			Vector3 fillerSpriteClipLocAbsolute = fillerTiledSprite.transform.position + (Vector3)fillerTiledSprite.dimensions;// assume sprite has borders , sprite anchor is Upper Left corner
-			return new Vector3 (fillerSpriteClipLocAbsolute.x, fillerSpriteClipLocAbsolute.y, fillerSpriteClipLocAbsolute.z);
+			return fillerTiledSprite.transform.position + (Vector3)fillerTiledSprite.dimensions;// assume sprite has borders , sprite anchor is Upper Left corner
 		}
     }
 }

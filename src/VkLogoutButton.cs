@@ -24,7 +24,7 @@ public class VkLogoutButton : MonoBehaviour {
 		// Saved value must be Base64 PNG or JPG bytes; LoadImage resizes the texture to the image,
 		// so 60x60 is only a starting size.
 		// With nothing saved, or bytes that are no image, the unknown-avatar sprite is shown instead.
-		if (pic.LoadImage(Convert.FromBase64String((PlayerPrefs.GetString(this.UserpicPrefsKey))))) {
+		if (pic.LoadImage(Convert.FromBase64String(PlayerPrefs.GetString(this.UserpicPrefsKey)))) {
 			this.avatarTexture.gameObject.SetActive(true);
 			this.avatarTexture.texture = pic;
 		} else {

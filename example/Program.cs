@@ -4,7 +4,8 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// The start: does the engine's part, builds the scene, runs frames and prints what each job shows.
+/// The example: does the engine's part, builds the scene, runs frames and prints what each script
+/// shows.
 /// </summary>
 public static class Program
 {
